@@ -98,13 +98,11 @@ namespace SYREDOR.Errors
 		static public ErrorLookUp Open(string path)
 		{
 			Stream s=null;
-			IFormatter format;
 			BinaryFormatter binFormat;
 
 			try
 			{
 				if(!File.Exists(path)) return null;
-				format=new BinaryFormatter();
 				s=File.OpenRead(path);
 				s.Position=0;
 				binFormat=new BinaryFormatter();
